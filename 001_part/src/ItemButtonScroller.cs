@@ -76,7 +76,7 @@ public class ItemButtonScroller : MonoBehaviour
 				}
 
 			} else {
-				Touch touch = Input.touches [0];
+				UnityEngine.Touch touch = Input.touches [0];
 				bool containedInList = IsTouchInsideList (touch.position);
 			
 				// The row under the finger is only acted on at Ended, and only if no larger move

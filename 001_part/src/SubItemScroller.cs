@@ -87,7 +87,7 @@ public class SubItemScroller : MonoBehaviour
 				}
 
 			} else {
-				Touch touch = Input.touches [0];
+				UnityEngine.Touch touch = Input.touches [0];
 				bool containedInList = IsTouchInsideList (touch.position);
 			
 				if (touch.phase == TouchPhase.Began && containedInList != false) {

@@ -101,7 +101,7 @@ public class SubItemScroller_1 : MonoBehaviour
             }
             else
             {
-                Touch touch;
+                UnityEngine.Touch touch;
                 touch = Input.touches[0];
                 bool isInside;
                 isInside = IsTouchInsideList(touch.position);

@@ -91,7 +91,7 @@ public class SubItemScroller_2 : MonoBehaviour
             }
             else
             {
-                Touch touch;
+                UnityEngine.Touch touch;
                 touch = Input.touches[0];
                 bool isInside;
                 isInside = IsTouchInsideList(touch.position);
