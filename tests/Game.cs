@@ -16,13 +16,14 @@ public sealed class Game {
 	readonly StringWriter output = new StringWriter ();
 	int read;
 
+	// The game's statics as at load (a collection as a new empty one).
+	static readonly List<(FieldInfo, object)> atLoad = typeof (AppController).Assembly.GetTypes ()
+		.SelectMany (t => t.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where (f => !f.IsLiteral && !f.IsInitOnly).Select (f => (f, f.GetValue (null))).ToList ();
+
 	public List<string> Start () {
-		foreach (var type in typeof (AppController).Assembly.GetTypes ()) {
-			foreach (var f in type.GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-				if (!f.IsLiteral && !f.IsInitOnly)
-					f.SetValue (null, f.FieldType.IsValueType ? Activator.CreateInstance (f.FieldType) : null);
-			type.TypeInitializer?.Invoke (null, null);
-		}
+		foreach (var (f, value) in atLoad)
+			f.SetValue (null, value == null || f.FieldType.IsValueType ? value : Activator.CreateInstance (value.GetType ()));
 		Player.Start (Scenes.All, Prefs, output);
 		return Take ();
 	}
