@@ -34,7 +34,7 @@ public sealed class Game {
 		return Take ();
 	}
 
-	// Starts and plays the usual way to that level.
+	// Starts and plays the usual way to that level, until its scripts have started.
 	public List<string> Reach (int level, string donut = "HoleDonut") {
 		string[][] steps = {
 			new[] { "wait 7.1" },
@@ -45,7 +45,7 @@ public sealed class Game {
 			new[] { "event Oil EnableArrow", "wait 3", "tap Arrow" },
 			new[] { "tap SelectPlate", "tap 100 640", "tap RightArrow" } };
 		Start ();
-		return Run (steps.Take (level).SelectMany (s => s).ToArray ());
+		return Run (steps.Take (level).SelectMany (s => s).Append ("wait 0.1").ToArray ());
 	}
 
 	List<string> Take () {
