@@ -219,8 +219,10 @@ namespace UnityEngine {
 	public class Texture2D : Texture {
 		internal readonly Color[] pixels;
 		public Texture2D (int width, int height) { this.width = width; this.height = height; pixels = new Color [width * height]; }
-		public Color GetPixel (int x, int y) { return pixels [Math.Clamp (y, 0, height - 1) * width + Math.Clamp (x, 0, width - 1)]; }
-		public void SetPixel (int x, int y, Color color) { if (x >= 0 && x < width && y >= 0 && y < height) pixels [y * width + x] = color; }
+		// Coordinates outside the texture repeat it, as the default wrap mode does.
+		int At (int x, int y) { return (y % height + height) % height * width + (x % width + width) % width; }
+		public Color GetPixel (int x, int y) { return pixels [At (x, y)]; }
+		public void SetPixel (int x, int y, Color color) { pixels [At (x, y)] = color; }
 		public void SetPixels (Color[] colors) { Array.Copy (colors, pixels, pixels.Length); }
 		public Color[] GetPixels (int x, int y, int blockWidth, int blockHeight) {
 			var block = new Color [blockWidth * blockHeight];

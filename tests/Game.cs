@@ -36,6 +36,12 @@ public sealed class Game {
 
 	// Starts and plays the usual way to that level, until its scripts have started.
 	public List<string> Reach (int level, string donut = "HoleDonut") {
+		Start ();
+		return Run (Round (level, donut));
+	}
+
+	// From the splash or the menu to that level.
+	public static string[] Round (int level, string donut = "HoleDonut") {
 		string[][] steps = {
 			new[] { "wait 7.1" },
 			new[] { "tap Play" },
@@ -44,8 +50,7 @@ public sealed class Game {
 			new[] { "event Dough LoadNxtLevel" },
 			new[] { "event Oil EnableArrow", "wait 3", "tap Arrow" },
 			new[] { "tap SelectPlate", "tap 100 640", "tap RightArrow" } };
-		Start ();
-		return Run (steps.Take (level).SelectMany (s => s).Append ("wait 0.1").ToArray ());
+		return steps.Take (level).SelectMany (s => s).Append ("wait 0.1").ToArray ();
 	}
 
 	List<string> Take () {

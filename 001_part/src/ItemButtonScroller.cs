@@ -208,7 +208,7 @@ public class ItemButtonScroller : MonoBehaviour
 		rowPos -= AppController.getMHeight (155);
 		rowPos -= AppController.getMHeight (listMargin.y);
 		rowIndex = (int)(rowPos / (AppController.getMHeight (rowSize.y) + AppController.getMHeight (buttonMargin.y)));
-		rowIndex = Mathf.Min (rowIndex, numRows);
+		rowIndex = Mathf.Min (rowIndex, numRows - 1);
 		return rowIndex;
 	}
 	

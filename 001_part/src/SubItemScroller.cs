@@ -220,7 +220,7 @@ public class SubItemScroller : MonoBehaviour
 		rowPos -= AppController.getMWidth (windowMargin.x);
 		rowPos -= AppController.getMWidth (listMargin.x);
 		rowIndex = (int)(rowPos / (AppController.getMWidth(rowSize.x) + AppController.getMWidth(buttonMargin.x)));
-		rowIndex = Mathf.Min (rowIndex, numRows);
+		rowIndex = Mathf.Min (rowIndex, numRows - 1);
 		return rowIndex;
 	}
 	

@@ -253,9 +253,8 @@ public class SubItemScroller_1 : MonoBehaviour
         // Row index is the scrolled x offset over one row step; e.g. a step of 200 with an offset
         // of 450 gives row 2.
         tempSel = (int)(tempPosX / (AppController.getMWidth(rowSize.x) + AppController.getMWidth(buttonMargin.x)));
-        // Clamped to numRows, not numRows - 1, so a touch past the last row can yield an index one
-        // beyond the rows.
-        tempSel = Mathf.Min(tempSel, numRows);
+        // Clamped to the last row, numRows - 1, so a touch past it selects the last row.
+        tempSel = Mathf.Min(tempSel, numRows - 1);
         return tempSel;
     }
 

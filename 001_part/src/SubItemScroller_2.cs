@@ -225,8 +225,8 @@ public class SubItemScroller_2 : MonoBehaviour
         tempPosX -= AppController.getMWidth(windowMargin.x);
         tempPosX -= AppController.getMWidth(listMargin.x);
         tempSel = (int)(tempPosX / (AppController.getMWidth(rowSize.x) + AppController.getMWidth(buttonMargin.x)));
-        // The clamp allows numRows itself, one beyond the last row.
-        tempSel = Mathf.Min(tempSel, numRows);
+        // The clamp stops at the last row, numRows - 1.
+        tempSel = Mathf.Min(tempSel, numRows - 1);
         return tempSel;
     }
 

@@ -70,6 +70,7 @@ public class TouchButtons : MonoBehaviour
 					{
 						if (AppController.SoundChk == tempSoundCheck)
 							SoundPoolInit.activity.Call<int>("playSound", 0, false);
+						AppController.isDone = true;
 						Scroller.SetActive(false);
 						EatBtn.SetActive(true);
 						MainMenuBtn.SetActive(true);
@@ -102,6 +103,8 @@ public class TouchButtons : MonoBehaviour
 						if (AppController.SoundChk == tempSoundCheck)
 							SoundPoolInit.activity.Call<int>("playSound", 0, false);
 						AppController.chartBoostMainMenu = true;
+						AppController.isDone = false;
+						AppController.isEating = false;
                         // The games-played count drives unlocks and is saved before the scene
                         // changes so it survives restarts.
                         AppController.gamePlayed++;

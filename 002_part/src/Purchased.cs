@@ -32,7 +32,7 @@ public class Purchased : MonoBehaviour {
 		
 				
 		
-		PlayerPrefs.SetInt("GamePurchased",AppController.isPurchased);
+		PlayerPrefs.SetInt("Purchased",AppController.isPurchased);
 		
 		PlayerPrefs.Save();
 		
