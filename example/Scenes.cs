@@ -55,6 +55,16 @@ public static class Scenes {
 		return new GUISkin { customStyles = Enumerable.Range (1, rows).Select (i => Style (i.ToString ())).Append (Style ("lock")).ToArray () };
 	}
 
+	// The layout fields that the four scroller scripts share.
+	static void Layout (dynamic list, int rows, Vector2 rowSize, Vector2 windowMargin) {
+		list.optionsSkin = Numbered (rows);
+		list.rowSelectedStyle = Style ("window");
+		list.numRows = rows;
+		list.rowSize = rowSize;
+		list.windowMargin = windowMargin;
+		list.buttonMargin = new Vector2 (10, 10);
+	}
+
 	static void Common (int level, string screen) {
 		var camera = new GameObject ("Main Camera");
 		Add<Camera> (camera);
@@ -206,12 +216,7 @@ public static class Scenes {
 		plates.subItemGameObject = plate;
 		plates.Bg = bg;
 		plates.RightArrow = arrow;
-		plates.optionsSkin = Numbered (4);
-		plates.rowSelectedStyle = Style ("window");
-		plates.numRows = 4;
-		plates.rowSize = new Vector2 (200, 200);
-		plates.windowMargin = new Vector2 (0, 540);
-		plates.buttonMargin = new Vector2 (10, 10);
+		Layout (plates, 4, new Vector2 (200, 200), new Vector2 (0, 540));
 		GameObject[] buttons = { select, close, arrow };
 		for (int i = 0; i < 3; i++) {
 			var touch = Add<TochDetect> (buttons [i]);
@@ -253,34 +258,19 @@ public static class Scenes {
 			list.itemCategoryNumber = i + 2;
 			list.pathString = Lists [i] + "/";
 			list.subItemGameObject = items [i];
-			list.optionsSkin = Numbered (4);
-			list.rowSelectedStyle = Style ("window");
-			list.numRows = 4;
-			list.rowSize = new Vector2 (200, 200);
-			list.windowMargin = new Vector2 (0, 440);
-			list.buttonMargin = new Vector2 (10, 10);
+			Layout (list, 4, new Vector2 (200, 200), new Vector2 (0, 440));
 		}
 		var rows = Add<SubItemScroller_1> (categories);
 		rows.itemCategoryNumber = 1;
 		rows.pathString = "Categories/";
 		rows.subItemGameObject = title;
 		rows.ScrollerNo = lists;
-		rows.optionsSkin = Numbered (6);
-		rows.rowSelectedStyle = Style ("window");
-		rows.numRows = 6;
-		rows.rowSize = new Vector2 (110, 110);
-		rows.windowMargin = new Vector2 (0, 440);
-		rows.buttonMargin = new Vector2 (10, 10);
+		Layout (rows, 6, new Vector2 (110, 110), new Vector2 (0, 440));
 		var categoryList = new GameObject ("CategoryList");
 		Player.Parent (categoryList, scroller);
 		var buttonList = Add<ItemButtonScroller> (categoryList);
 		buttonList.subItemsArray = lists.Skip (1).ToArray ();
-		buttonList.optionsSkin = Numbered (8);
-		buttonList.rowSelectedStyle = Style ("window");
-		buttonList.numRows = 8;
-		buttonList.rowSize = new Vector2 (200, 100);
-		buttonList.windowMargin = new Vector2 (160, 155);
-		buttonList.buttonMargin = new Vector2 (10, 10);
+		Layout (buttonList, 8, new Vector2 (200, 100), new Vector2 (160, 155));
 		GameObject[] buttons = { Button ("Done", 620, 640, 100), Hidden (Button ("Eat", 620, 500, 100)), Hidden (Button ("MainMenu", 100, 500, 100)) };
 		var adMob = New<AdMobInt> ("AdMobInt").gameObject;
 		for (int i = 0; i < 3; i++) {
