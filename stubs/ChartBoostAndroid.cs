@@ -1,5 +1,6 @@
 // Stand-in for the Chartboost ad SDK's Android plug-in: it shows no ads. It keeps which
-// interstitial locations are cached, prints each call, and a shown interstitial uses its cache up.
+// interstitial locations are cached (none after init, as at the app's start), prints each call,
+// and a shown interstitial uses its cache up.
 using System.Collections.Generic;
 using StandIn;
 
