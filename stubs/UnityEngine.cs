@@ -37,7 +37,6 @@ namespace UnityEngine {
 		}
 
 		public Transform transform { get { return (Transform) components [0]; } }
-		public bool activeSelf { get { return self; } }
 		public bool activeInHierarchy { get { return self && (parent == null || parent.activeInHierarchy); } }
 		public Collider2D collider2D { get { return (Collider2D) GetComponent (typeof (Collider2D)); } }
 

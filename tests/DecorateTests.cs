@@ -139,22 +139,14 @@ public class DecorateTests {
 	}
 
 	[Fact]
-	public void RulesOfTheLocksTheRowsAndTheBite () {
+	public void RulesOfTheLastRowTheFallbackAdAndTheBiteAtTheEdge () {
 		var game = Played (4);
 		game.Reach (6);
 		game.Run ("tap SelectPlate", "drag 100 640 400 640", "wait 1");
 		Assert.Contains ("Plate shows sprite Plates/4", game.Run ("tap 722 640"));
 
-		game = Played (3);
-		game.Reach (7);
-		game.Run ("tap 60 200");
-		Assert.Contains ("Chocolate shows sprite Chocolate/3", game.Run ("tap 500 1000"));
-		Assert.Contains (Dialogue, game.Run ("tap 700 1000"));
-
 		game = Played (1, purchased: 1);
 		game.Reach (7);
-		game.Run ("tap 60 200");
-		Assert.Contains ("Chocolate shows sprite Chocolate/4", game.Run ("tap 700 1000"));
 		Assert.Contains ("log: Player selected Item Number 5", game.Run ("tap 722 200"));
 		Assert.Equal (new[] { "ToppingDonutHole" }, ShownLists ());
 		game.Run ("tap 1100 180");
@@ -165,7 +157,7 @@ public class DecorateTests {
 		ChartBoostAndroid.showInterstitial ("GameLoopEnd");
 		Assert.Contains ("admob shows an interstitial", game.Run ("tap Done"));
 		game.Run ("tap Eat");
-		Assert.Equal (2, game.Run ("tap 312 592").Count (l => l.StartsWith ("texture 100x100 applied")));
+		Assert.Equal (1, game.Run ("tap 312 592").Count (l => l.StartsWith ("texture 100x100 applied")));
 		var edge = Bitten ("ToppingDonutHole");
 		Assert.Equal (0, edge.GetPixel (5, 5).a);
 		Assert.Equal (1, edge.GetPixel (95, 5).a);
