@@ -21,7 +21,9 @@ namespace StandIn {
 		internal readonly List<KeyValuePair<Rect, GUIStyle>> drawn = new List<KeyValuePair<Rect, GUIStyle>> ();
 		internal IList<Action> scenes = new Action [0];
 		internal TextWriter output = Console.Out;
-		internal string prefsPath, label;
+		internal string prefsPath;
+		// The labels drawn in this frame's OnGUI and in the last one's.
+		internal HashSet<string> labels = new HashSet<string> (), shown = new HashSet<string> ();
 		internal int frame, level = -1, pendingLevel = -1, width = 720, height = 1280;
 		internal double time;
 		internal bool building, quitted, paused, back, up;
@@ -93,6 +95,7 @@ namespace StandIn {
 				if (W.time >= r.at - 1e-9)
 					Resume (r);
 			W.drawn.Clear ();
+			(W.shown, W.labels) = (W.labels, new HashSet<string> ());
 			foreach (var b in Starts ())
 				if (Live (b)) {
 					W.gui.Clear ();

@@ -21,7 +21,11 @@ namespace UnityEngine {
 		public override bool Equals (object other) { return this == other as Object; }
 		public override int GetHashCode () { return base.GetHashCode (); }
 
-		public static void Destroy (Object obj) { Player.Destroy (obj); }
+		public static void Destroy (Object obj) {
+			if (obj is GameObject && obj)
+				Player.Print (obj.name + " destroyed");
+			Player.Destroy (obj);
+		}
 		public static void DontDestroyOnLoad (Object target) { ((GameObject) target).keep = true; }
 	}
 
@@ -323,9 +327,9 @@ namespace UnityEngine {
 
 		public static void Label (Rect position, string text, GUIStyle style) {
 			Place (position, style);
-			if (text != Player.W.label)
+			// Printed when it appears: not drawn in the last frame's OnGUI.
+			if (Player.W.labels.Add (text) && !Player.W.shown.Contains (text))
 				Player.Print ("label: " + text.Replace ('\n', ' '));
-			Player.W.label = text;
 		}
 
 		// True when a touch went down and came up inside this button.
