@@ -9,7 +9,7 @@ public class DecorateTests {
 
 	static string[] ShownLists () { return Scenes.Lists.Where (n => GameObject.Find (n + "List")).ToArray (); }
 	static int Locks () { return Player.Drawn.Count (d => d.Value != null && d.Value.name == "lock"); }
-	static Texture2D Bitten (string item) { return ((SpriteRenderer) GameObject.Find (item).GetComponent (typeof (SpriteRenderer))).sprite.texture; }
+	internal static Texture2D Bitten (string item) { return ((SpriteRenderer) GameObject.Find (item).GetComponent (typeof (SpriteRenderer))).sprite.texture; }
 
 	static Game Played (int played, int purchased = 0) {
 		var game = new Game ();
@@ -25,6 +25,8 @@ public class DecorateTests {
 		Assert.False (GameObject.Find ("SelectPlate").collider2D.enabled);
 		Assert.Equal (new[] { "android: playSound(0, False)", "bg inactive", "RightArrow active" }, game.Run ("tap Close"));
 		game.Run ("tap SelectPlate");
+		Assert.Contains (Dialogue, game.Run ("drag 400 640 100 640", "tap 100 640"));
+		game.Run ("tap 600 570", "drag 100 640 400 640");
 		Assert.Equal (new[] { "log: Player selected Item Number 0", "Plate shows sprite Plates/1", "bg inactive", "android: playSound(0, False)" }, game.Run ("tap 100 640"));
 		Assert.Equal (1, AppController.PlateNo);
 		var lines = game.Run ("tap RightArrow", "wait 0.1");
@@ -60,7 +62,7 @@ public class DecorateTests {
 		game.Run ("drag 360 640 400 700");
 		Assert.Equal (new Vector3 (400, 700, 0), GameObject.Find ("Chocolate").transform.position);
 		var list = (SubItemScroller_2) GameObject.Find ("ChocolateList").GetComponent (typeof (SubItemScroller_2));
-		game.Run ("drag 100 1000 160 1000");
+		game.Run ("drag 160 1000 100 1000");
 		float lifted = list.scrollPosition.x;
 		game.Run ("wait 0.5");
 		Assert.True (lifted > 0 && list.scrollPosition.x > lifted);
@@ -142,7 +144,7 @@ public class DecorateTests {
 	public void RulesOfTheLastRowTheFallbackAdAndTheBiteAtTheEdge () {
 		var game = Played (4);
 		game.Reach (6);
-		game.Run ("tap SelectPlate", "drag 100 640 400 640", "wait 1");
+		game.Run ("tap SelectPlate", "drag 400 640 100 640", "wait 1");
 		Assert.Contains ("Plate shows sprite Plates/4", game.Run ("tap 722 640"));
 
 		game = Played (1, purchased: 1);
@@ -151,7 +153,7 @@ public class DecorateTests {
 		Assert.Equal (new[] { "ToppingDonutHole" }, ShownLists ());
 		game.Run ("tap 1100 180");
 		Assert.Equal (new[] { "ToppingDonutHole" }, ShownLists ());
-		game.Run ("drag 100 1000 400 1000", "wait 1");
+		game.Run ("drag 400 1000 100 1000", "wait 1");
 		Assert.Contains ("log: Player selected Item Number 3", game.Run ("tap 722 1000"));
 
 		ChartBoostAndroid.showInterstitial ("GameLoopEnd");

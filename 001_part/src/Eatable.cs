@@ -128,7 +128,7 @@ public class Eatable : MonoBehaviour
 		{
 			for (j = 0; j < dummyTexture.height; j ++)
 			{
-				tempPixelPosToCheck = new Vector2(AppController.getMWidth(tempRelativePos.x) - dummyTexture.width / 2 + i, AppController.getMWidth(tempRelativePos.y) - dummyTexture.height / 2 + j);
+				tempPixelPosToCheck = new Vector2(AppController.getRWidth(tempRelativePos.x) - dummyTexture.width / 2 + i, AppController.getRHeight(tempRelativePos.y) - dummyTexture.height / 2 + j);
 				// Transparent pixels in dummyTexture form the bite shape; only those are cut, and
 				// only inside the texture edges.
 				if((dummyTexture.GetPixel(i, j).a == 0)

@@ -71,7 +71,7 @@ public class ItemButtonScroller : MonoBehaviour
 					
 					float v = Mathf.Lerp (scrollVelocity, 0, t);
 					scrollPosition.y += v * Time.deltaTime;			
-					if (t >= inertiaDuration)
+					if (t >= 1)
 						scrollVelocity = 0;
 				}
 

@@ -81,8 +81,8 @@ public class SubItemScroller : MonoBehaviour
 					t /= inertiaDuration;
 					
 					float v = Mathf.Lerp (scrollVelocity, 0, t);
-					scrollPosition.x += v * Time.deltaTime;	
-					if (t >= inertiaDuration)
+					scrollPosition.x -= v * Time.deltaTime;	
+					if (t >= 1)
 						scrollVelocity = 0;
 				}
 
@@ -101,7 +101,7 @@ public class SubItemScroller : MonoBehaviour
 					if (touch.deltaPosition.x > 5 || touch.deltaPosition.x < -5) {
 						selected = -1;
 						previousDelta = touch.deltaPosition.x;
-						scrollPosition.x += touch.deltaPosition.x;
+						scrollPosition.x -= touch.deltaPosition.x;
 					} 
 
 					if (touch.deltaPosition.x == 0)
@@ -183,7 +183,7 @@ public class SubItemScroller : MonoBehaviour
 	void DoWindow(int windowID)
 	{
 		Rect listRect = new Rect (AppController.getMWidth (listMargin.x), AppController.getMHeight (listMargin.y), listSize.x, listSize.y);
-		Rect r = new Rect (0, 0, numRows * (AppController.getMWidth (rowSize.x) + AppController.getMHeight (buttonMargin.x)), AppController.getMHeight (rowSize.y));
+		Rect r = new Rect (0, 0, numRows * (AppController.getMWidth (rowSize.x) + AppController.getMWidth (buttonMargin.x)), AppController.getMHeight (rowSize.y));
 		scrollPosition = GUI.BeginScrollView (listRect, scrollPosition, r);
 		rBtn = new Rect (AppController.getMWidth (buttonMargin.x), AppController.getMHeight (buttonMargin.y), AppController.getMWidth (rowSize.x), AppController.getMHeight (rowSize.y));
 		// The lock icon is 80×100 design units, centred in the first cell. With rowSize (200,200)

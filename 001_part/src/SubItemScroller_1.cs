@@ -91,11 +91,9 @@ public class SubItemScroller_1 : MonoBehaviour
                     tSinceEnd /= inertiaDuration;
                     float t;
                     t = Mathf.Lerp(this.scrollVelocity, 0, tSinceEnd);
-                    scrollPosition.x = this.scrollPosition.x + t * Time.deltaTime;
-                    // tSinceEnd is already a fraction of inertiaDuration, so this stop test
-                    // compares against 0.75 again; Lerp clamps at 1, so speed is zero well before
-                    // this fires.
-                    if (!(tSinceEnd < this.inertiaDuration))
+                    scrollPosition.x = this.scrollPosition.x - t * Time.deltaTime;
+                    // At 1 the speed has reached zero, and coasting stops.
+                    if (!(tSinceEnd < 1))
                         this.scrollVelocity = 0;
                 }
             }
@@ -126,7 +124,7 @@ public class SubItemScroller_1 : MonoBehaviour
                     {
                         this.selected = -1;
                         this.previousDelta = touch.deltaPosition.x;
-                        scrollPosition.x = this.scrollPosition.x + touch.deltaPosition.x;
+                        scrollPosition.x = this.scrollPosition.x - touch.deltaPosition.x;
                     }
 
                     // direction buckets this frame's horizontal speed: 1 for (0,20), 2 above 20, 3
@@ -207,7 +205,7 @@ public class SubItemScroller_1 : MonoBehaviour
         Rect contentRect;
         // Content width is numRows times one row plus spacing; it sets how far BeginScrollView
         // lets scrollPosition travel.
-        contentRect = new Rect(0, 0, this.numRows * (AppController.getMWidth(rowSize.x) + AppController.getMHeight(buttonMargin.x)), AppController.getMHeight(rowSize.y));
+        contentRect = new Rect(0, 0, this.numRows * (AppController.getMWidth(rowSize.x) + AppController.getMWidth(buttonMargin.x)), AppController.getMHeight(rowSize.y));
         this.scrollPosition = GUI.BeginScrollView(listRect, this.scrollPosition, contentRect, false, false);
 
         rBtn = new Rect(AppController.getMWidth(buttonMargin.x), AppController.getMHeight(buttonMargin.y), AppController.getMWidth(rowSize.x), AppController.getMHeight(rowSize.y));

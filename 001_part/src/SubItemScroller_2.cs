@@ -84,8 +84,8 @@ public class SubItemScroller_2 : MonoBehaviour
                     tSinceEnd /= inertiaDuration;
                     float t;
                     t = Mathf.Lerp(this.scrollVelocity, 0, tSinceEnd);
-                    scrollPosition.x = this.scrollPosition.x + t * Time.deltaTime;
-                    if (!(tSinceEnd < this.inertiaDuration))
+                    scrollPosition.x = this.scrollPosition.x - t * Time.deltaTime;
+                    if (!(tSinceEnd < 1))
                         this.scrollVelocity = 0;
                 }
             }
@@ -113,7 +113,7 @@ public class SubItemScroller_2 : MonoBehaviour
                     {
                         this.selected = -1;
                         this.previousDelta = touch.deltaPosition.x;
-                        scrollPosition.x = this.scrollPosition.x + touch.deltaPosition.x;
+                        scrollPosition.x = this.scrollPosition.x - touch.deltaPosition.x;
                     }
 
                     if (touch.deltaPosition.x == 0)
@@ -186,7 +186,7 @@ public class SubItemScroller_2 : MonoBehaviour
         listRect = new Rect(AppController.getMWidth(listMargin.x), AppController.getMHeight(listMargin.y), listSize.x, listSize.y);
         Rect contentRect;
         // Content width sets how far the list can scroll: numRows row steps.
-        contentRect = new Rect(0, 0, this.numRows * (AppController.getMWidth(rowSize.x) + AppController.getMHeight(buttonMargin.x)), AppController.getMHeight(rowSize.y));
+        contentRect = new Rect(0, 0, this.numRows * (AppController.getMWidth(rowSize.x) + AppController.getMWidth(buttonMargin.x)), AppController.getMHeight(rowSize.y));
         this.scrollPosition = GUI.BeginScrollView(listRect, this.scrollPosition, contentRect, false, false);
 
         rBtn = new Rect(AppController.getMWidth(buttonMargin.x), AppController.getMHeight(buttonMargin.y), AppController.getMWidth(rowSize.x), AppController.getMHeight(rowSize.y));

@@ -15,12 +15,13 @@ public class UnlockedArray : MonoBehaviour {
 	public int[] toppingDonutHole;
 	/// <summary>
 	/// A static list that outlives scenes. The Add order gives each category its index for
-	/// SubItemScroller. Every Awake appends ten more entries after the existing ones.
+	/// SubItemScroller. Every Awake refills it with its own scene's ten arrays.
 	/// </summary>
 	public static List<int[]> ItemsList=new List<int[]>();
 	
 	void Awake()
 	{
+		ItemsList.Clear();
 		ItemsList.Add(plates);
 		ItemsList.Add(itemScroll);
 		ItemsList.Add(chocolate);
